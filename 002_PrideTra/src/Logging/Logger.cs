@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+using PrideTra;
+
+namespace PrideTra.Logging
+{
+    /// <summary>
+    /// Static entry point for log messages.
+    /// </summary>
+    public static class Logger
+    {
+        public static void LogMessage(string message)
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using SearchModule.Search_Result;
+using SearchModule.Search_Engine;
+
+namespace CalbeniaSearchModule.Buddies_Search
+{
+	/// <summary>
+	/// Interaction logic for BuddySearchResultExpansionListBoxItem.xaml
+	/// </summary>
+	public partial class BuddySearchResultExpansionListBoxItem : SearchResultExpansionListBoxItem
+	{
+		// USE FOR DESIGNER ONLY
+		public BuddySearchResultExpansionListBoxItem() : base(null) 
+		{ 
+			// Designer-only path: the base gets a null result, and a message box appears whenever
+			// this constructor runs.
+			System.Windows.MessageBox.Show("USE FOR DESIGNER ONLY"); 
+			InitializeComponent(); 
+		}
+		
+		public BuddySearchResultExpansionListBoxItem(string text, BuddySearchResult result) : base(result) 
+		{ 
+			// Must run before the next line, which adds to StackPanelRoot created by the XAML.
+			InitializeComponent();
+			StackPanelRoot.Children.Add(CreateTextBlock(text, Brushes.Blue));
+		}
+	}
+}
