@@ -1,4 +1,3 @@
-using PrideTra.Calbenia;
 using SearchModule.Search_Database;
 using SearchModule.Search_Engine;
 using SearchModule.Search_Result;

@@ -1,4 +1,3 @@
-using PrideTra.ApiRequests.ApiBaseRequests.BuddyListBaseRequests;
 using PrideTra.ApiResponses;
 using System.ComponentModel;
 using System.Net;
