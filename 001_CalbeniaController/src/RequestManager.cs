@@ -215,12 +215,9 @@ namespace CalbeniaController
             QueueRequest(request);
         }
 
-        /// <summary>
-        /// This queues the same request type as AddGetRecentlyAddedBookmarksRequest.
-        /// </summary>
         public void AddGetRecommendedBookmarksRequest()
         {
-            GetRecentlyAddedBookmarksRequest request = new GetRecentlyAddedBookmarksRequest(null);
+            GetRecommendedBookmarksRequest request = new GetRecommendedBookmarksRequest(null);
             QueueRequest(request);
         }
 

@@ -7,8 +7,8 @@ using PrideTra.ApiResponses.SuccessBaseResponses;
 
 namespace PrideTra.ApiResponses {
     /// <summary>
-    /// Uses the loggedinas check for success. recommendedBookmarks starts empty, and nothing shown
-    /// here fills it.
+    /// Uses the loggedinas check for success. On success recommendedBookmarks holds one entry per
+    /// child of the "bookmarklist" element, in server order.
     /// </summary>
     public class GetRecommendedBookmarksResponse : SimpleSuccessAsLoggedInBaseResponse {
         public new const string ApiTag = "GetRecommendedBookmarks";
@@ -16,6 +16,9 @@ namespace PrideTra.ApiResponses {
         public List<Top10Bookmark> recommendedBookmarks = new List<Top10Bookmark>();
 
         public GetRecommendedBookmarksResponse(HttpWebResponse response) : base(response) {
+            if( wasSuccessful ) {
+                BuildRecommendedBookmarks();
+            }
         }
 
 
@@ -33,6 +36,7 @@ namespace PrideTra.ApiResponses {
                 XmlNodeList mainNodeList = bookmarkListXml.ChildNodes[0].ChildNodes;
 
                 foreach( XmlNode node in mainNodeList ) {
+                    recommendedBookmarks.Add(new Top10Bookmark(node.OuterXml));
                 }
             }
 
