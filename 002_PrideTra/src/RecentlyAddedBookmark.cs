@@ -72,7 +72,7 @@ namespace PrideTra
         {
             get
             {
-                string returnString = base.TooltipText;
+                string returnString = base.TooltipText + "\n";
 
                 // date starts as "", so this is true unless it is set to null elsewhere, and the
                 // line is added even when empty.

@@ -24,6 +24,7 @@ namespace PrideTra
 
         public static void SubscribeToDataChangedEvent(EventHandler handler)
         {
+            DataChanged += handler;
         }
 
         /// <summary>

@@ -83,12 +83,12 @@ namespace PrideTra {
 
 
         /// <summary>
-        /// The base text is trimmed, so the hit count follows the last base line with no newline
-        /// between them. Percentage has no trailing newline.
+        /// The base text is trimmed, so a newline is put back before the hit count. Percentage has
+        /// no trailing newline.
         /// </summary>
         public override string TooltipText {
             get {
-                string tooltipText = base.TooltipText;
+                string tooltipText = base.TooltipText + "\n";
 
                 tooltipText += "Hit Count: " + hitCount + "\n";
                 tooltipText += "Rank: " + rank + "\n";

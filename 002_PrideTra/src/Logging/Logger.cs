@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows.Forms;
 
 using PrideTra;
@@ -11,6 +13,7 @@ namespace PrideTra.Logging
     {
         public static void LogMessage(string message)
         {
+            CalbeniaIO.WriteToFile(DateTime.Now + " - " + message, "log.txt", FileMode.Append);
         }
     }
 }
