@@ -7,6 +7,8 @@ using CalbeniaSearchModule.Bing_Search;
 using CalbeniaSearchModule.Internet_Search;
 using PrideTra;
 using CalbeniaSearchModule.SearchDatabaseEntry_Types;
+using CalbeniaSearchModule.Match_Engines;
+using CalbeniaSearchModule.Result_Builders;
 
 namespace CalbeniaSearchModule
 {
@@ -18,6 +20,7 @@ namespace CalbeniaSearchModule
 		public Window1()
 		{
 			InitializeComponent();
+			SetUpDummyData();
 			// Focuses the search bar so typing works as soon as the window opens.
 			SearchBar.FocusSearchBar();
 		}
@@ -30,6 +33,9 @@ namespace CalbeniaSearchModule
 		private void SetUpDummyData()
 		{
 			SearchDatabase db = new SearchDatabase();
+			db.AddType(typeof(BingSearchDatabaseEntry), new BingMatchEngine(), new BingSearchResultBuilder(), null);
+			db.AddType(typeof(InternetSearchDatabaseEntry), new InternetMatchEngine(), new InternetSearchResultBuilder(), null);
+			db.AddType(typeof(CalbeniaSearchDatabaseEntry), new CalbeniaMatchEngine(), new CalbeniaSearchResultBuilder(), null);
 			db.AddEntry(new BingSearchDatabaseEntry());
 			db.AddEntry(new InternetSearchDatabaseEntry());
 			db.AddEntry(new CalbeniaSearchDatabaseEntry(CreateBookmark("test Calbenia")));
