@@ -129,6 +129,9 @@ namespace PrideTra.ApiResponses {
         private string ParseResponseString() {
             StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream());
             string returnStr = reader.ReadToEnd();
+            // Closing the reader closes the response, which hands its connection back for the
+            // next request.
+            reader.Close();
             return returnStr;
         }
 
