@@ -128,10 +128,7 @@ namespace Toolbar.Managers
                     this.toolbar.MenuButtonLoginButton.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuButtonAddCalbeniaButton.Visibility = Visibility.Visible;
                     this.toolbar.MenuButtonSendCalbeniaButton.Visibility = Visibility.Visible;
-                    // This unconditionally makes the random button visible, overriding the
-                    // HideRandom choice applied above; moving this block before the settings
-                    // checks would change which one wins.
-                    this.toolbar.MenuButtonRandomCalbeniaButton.Visibility = Visibility.Visible;
+                    // The random button's visibility is left to the HideRandom choice above.
                     this.toolbar.MenuItemLogin.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuItemRegister.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuItemSeparator1.Visibility = Visibility.Visible;

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 
 using SHDocVw;
+using PrideTra;
 
 namespace ToolbarWpf.Managers
 {
