@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ToolbarHost
+{
+    public partial class App : Application
+    {
+    }
+}
