@@ -16,8 +16,6 @@ namespace ToolbarWpf
     {
         private MasterManager masterManager;
 
-        public MasterManager MasterManager { get { return masterManager; } }
-
         public ToolbarUserControl(InternetExplorer internetExplorer)
         {
             InitializeComponent();

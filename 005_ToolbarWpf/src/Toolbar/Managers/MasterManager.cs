@@ -36,9 +36,6 @@ namespace Toolbar.Managers
         public UserSettingsManager UserSettingsManager { get { return userSettingsManager; } }
         public WebBrowserManager WebBrowserManager { get { return webBrowserManager; } }
         public SearchManager SearchManager { get { return searchManager; } }
-        public VisibilityManager VisibilityManager { get { return visibilityManager; } }
-        public MenuManager MenuManager { get { return menuManager; } }
-        public HotKeyManager HotKeyManager { get { return hotKeyManager; } }
 
         //konstruktor
         public MasterManager(ToolbarUserControl toolbar, InternetExplorer internetExplorer)
@@ -429,11 +426,7 @@ namespace Toolbar.Managers
 
         public void DeleteBookmark(Bookmark bookmark)
         {
-            DialogResult confirmResult = MessageBox.Show("Are you sure you want to delete this Calbenia?",
-                                                    "Confirm",
-                                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-            if (confirmResult == DialogResult.Yes)
+            if (Confirm("Are you sure you want to delete this Calbenia?"))
             {
                 AddNodeActionDeleteLinkRequest(bookmark.id.ToString());
                 SendRequests();
@@ -442,11 +435,7 @@ namespace Toolbar.Managers
 
         public void DeleteFolder(Folder folder)
         {
-            DialogResult confirmResult = MessageBox.Show("Are you sure you want to delete the folder \"" + folder.name + "\" and everything in it?",
-                                                    "Confirm",
-                                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-            if (confirmResult == DialogResult.Yes)
+            if (Confirm("Are you sure you want to delete the folder \"" + folder.name + "\" and everything in it?"))
             {
                 AddNodeActionDeleteFolderRequest(folder.id.ToString());
                 SendRequests();
@@ -503,11 +492,7 @@ namespace Toolbar.Managers
         /// </summary>
         public void UnsubscribeFromFolder(Folder folder)
         {
-            DialogResult confirmResult = MessageBox.Show("Are you sure you want to unsubscribe from the folder \"" + folder.name + "\"?",
-                                                    "Confirm",
-                                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-            if (confirmResult == DialogResult.Yes)
+            if (Confirm("Are you sure you want to unsubscribe from the folder \"" + folder.name + "\"?"))
             {
                 AddShareFolderRevokeRequest(folder.id.ToString(), new List<string> { SessionData.username });
                 SendRequests();
@@ -519,15 +504,19 @@ namespace Toolbar.Managers
         /// </summary>
         public void StopSharingFolder(Folder folder)
         {
-            DialogResult confirmResult = MessageBox.Show("Are you sure you want to stop sharing the folder \"" + folder.name + "\"?",
-                                                    "Confirm",
-                                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-            if (confirmResult == DialogResult.Yes)
+            if (Confirm("Are you sure you want to stop sharing the folder \"" + folder.name + "\"?"))
             {
                 AddShareFolderRevokeRequest(folder.id.ToString(), new List<string>(folder.subscribedUsers));
                 SendRequests();
             }
+        }
+
+        /// <summary>
+        /// Asks first, as deleting the inbox does; true when the user answers Yes.
+        /// </summary>
+        private static bool Confirm(string question)
+        {
+            return MessageBox.Show(question, "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
         /// <summary>
