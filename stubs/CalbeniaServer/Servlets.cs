@@ -332,10 +332,14 @@ namespace CalbeniaServer
                     }
                     return Reply.Success();
                 case "revoke":
-                    // A subscriber who names only itself leaves the folder; else the owner revokes.
+                    // A subscriber who names only itself leaves the shared folder that holds this one; else the owner revokes.
                     FolderRecord subscribed = store.FindFolder(folderId);
+                    while (subscribed != null && !subscribed.Subscribers.Contains(account.Name))
+                    {
+                        subscribed = store.FindFolder(subscribed.ParentId.ToString());
+                    }
                     List<string> names = query.GetAll("username");
-                    if (subscribed != null && subscribed.Subscribers.Contains(account.Name) && names.Count == 1 && names[0] == account.Name)
+                    if (subscribed != null && names.Count == 1 && names[0] == account.Name)
                     {
                         subscribed.Subscribers.Remove(account.Name);
                         return Reply.Success();

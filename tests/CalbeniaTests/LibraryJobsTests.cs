@@ -249,6 +249,7 @@ namespace CalbeniaTests
                 server.Requests.AddNodeActionAddFolderRequest(server.RootId.ToString(), "Trips", "0");
                 Assert.True(server.Send(), server.Error);
                 string tripsId = LiveServer.FolderNamed("Trips").id.ToString();
+                server.Requests.AddNodeActionAddFolderRequest(tripsId, "Day one", "0");
                 server.Requests.AddNodeActionAddLinkRequest(tripsId, "Beach", "http://beach.example/", Globals.PermissionPrivate, "", "", "0");
                 server.Requests.AddShareFolderInviteRequest(tripsId, new List<string> { "bob", "carol" });
                 Assert.True(server.Send(), server.Error);
@@ -268,14 +269,19 @@ namespace CalbeniaTests
                 Assert.Equal("alice", shared.ownerName);
                 Assert.Equal("Beach", shared.childBookmarks.Single().title);
 
+                // Leaving from a folder inside the share ends the subscription to the share.
+                server.Requests.AddShareFolderRevokeRequest(shared.childFolders.Single().id.ToString(), new List<string> { "bob" });
+                Assert.True(server.Send(), server.Error);
+                Assert.Null(LiveServer.FolderNamed("Trips"));
+
                 server.LogIn("alice");
-                Assert.Equal(new[] { "bob" }, LiveServer.FolderNamed("Trips").subscribedUsers);
+                Assert.Empty(LiveServer.FolderNamed("Trips").subscribedUsers);
+                server.Requests.AddShareFolderInviteRequest(tripsId, new List<string> { "bob" });
                 server.Requests.AddShareFolderRevokeRequest(tripsId, new List<string> { "bob" });
                 Assert.True(server.Send(), server.Error);
-                Assert.Empty(LiveServer.FolderNamed("Trips").subscribedUsers);
 
                 server.LogIn("bob");
-                Assert.Null(LiveServer.FolderNamed("Trips"));
+                Assert.Empty(SessionData.incomingFolderInvites);
             }
         }
 
