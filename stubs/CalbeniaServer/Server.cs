@@ -55,15 +55,6 @@ namespace CalbeniaServer
             }
         }
 
-        // Forgets every live session, so each client's next request is answered "not logged in".
-        public void EndAllSessions()
-        {
-            lock (store.Lock)
-            {
-                sessions.Clear();
-            }
-        }
-
         private void Listen(object state)
         {
             HttpListener current = (HttpListener)state;

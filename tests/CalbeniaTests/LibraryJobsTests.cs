@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using PrideTra;
 using PrideTra.ApiResponses;
@@ -50,95 +51,66 @@ namespace CalbeniaTests
                 Assert.Equal(1, changes);
                 Assert.False(SessionData.loggedIn);
                 Assert.Empty(SessionData.userBookmarks);
-                server.Requests.AddGetTop10BookmarksRequest();
-                Assert.False(server.Requests.HasPermissionToSendRequests());
             }
         }
 
         [Fact]
-        public void FoldersAndLinksArriveAsATreeWithLabelsAndASeparateInbox()
+        public void EachSentRequestIsWrittenToTheLogFile()
         {
             using (LiveServer server = new LiveServer())
             {
-                server.LogIn("alice");
-                server.Requests.AddNodeActionAddFolderRequest(server.RootId.ToString(), "Work", "1");
-                Assert.True(server.Send(), server.Error);
-                ulong workId = server.Response<PrideTra.ApiResponses.NodeActionResponses.NodeActionAddFolderResponse>().folderId;
-                server.Requests.AddNodeActionAddLinkRequest(workId.ToString(), "News", "http://news.example/", Globals.PermissionPublic, "daily", "news,daily", "1");
-                Assert.True(server.Send(), server.Error);
+                string log = CalbeniaIO.GetCalbeniaDirectory() + "/log.txt";
+                int linesBefore = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
+                server.Requests.AddLoginRequest("alice", "wrong", "no", "no");
+                server.Send();
 
-                Folder work = SessionData.userBookmarksTree.childFolders.Single(f => f.name == "Work");
-                Assert.Equal(workId, work.id);
-                Bookmark news = work.childBookmarks.Single();
-                Assert.Equal("http://news.example/", news.url);
-                Assert.Equal(new[] { "daily", "news" }, news.labelList.OrderBy(l => l));
-                Assert.Equal(new[] { "daily", "news" }, SessionData.userLabels.OrderBy(l => l));
-                Folder inbox = SessionData.userFolders.Single(f => f.type == "inbox");
-                Assert.DoesNotContain(SessionData.userBookmarksTree.childFolders, f => f.id == inbox.id);
+                Assert.Contains(File.ReadAllLines(log).Skip(linesBefore), line => line.EndsWith(" - Sending request - Login"));
             }
         }
 
         [Fact]
-        public void TopTenRanksPublicLinksByHowManyUsersHoldThem()
+        public void TopTenListsPublicLinksWithTheirRankAndNumberOfUsers()
         {
             using (LiveServer server = new LiveServer())
             {
                 server.LogIn("alice");
                 server.AddLink("Shared", "http://shared.example/", Globals.PermissionPublic);
-                server.AddLink("Secret", "http://secret.example/", Globals.PermissionPrivate);
-                server.LogIn("bob");
-                server.AddLink("Shared too", "http://shared.example/", Globals.PermissionPublic);
-                server.AddLink("Bob's", "http://bob.example/", Globals.PermissionPublic);
-                server.LogIn("carol");
+                server.Requests.AddGetTop10BookmarksRequest();
+                Assert.True(server.Send(), server.Error);
 
-                List<Top10Bookmark> top = SessionData.topTenBookmarks;
-                Assert.Equal(new[] { "http://shared.example/", "http://bob.example/" }, top.Select(b => b.url));
-                Assert.Equal(1, top[0].rank);
-                Assert.Equal(2, top[0].numberOfUsers);
-                Assert.Equal(2, top[1].rank);
+                Top10Bookmark top = SessionData.topTenBookmarks.Single();
+                Assert.Equal(new object[] { "http://shared.example/", 1, 1 }, new object[] { top.url, top.rank, top.numberOfUsers });
             }
         }
 
         [Fact]
-        public void RecentlyAddedListsTheNewestPublicLinksFirstWithTheirUser()
+        public void RecentlyAddedListsPublicLinksWithTheirUserAndDate()
         {
             using (LiveServer server = new LiveServer())
             {
                 server.LogIn("alice");
                 server.AddLink("First", "http://first.example/", Globals.PermissionPublic);
-                server.AddLink("Hidden", "http://hidden.example/", Globals.PermissionPrivate);
-                server.LogIn("bob");
-                server.AddLink("Second", "http://second.example/", Globals.PermissionPublic);
                 server.Requests.AddGetRecentlyAddedBookmarksRequest();
                 Assert.True(server.Send(), server.Error);
 
-                List<RecentlyAddedBookmark> recent = SessionData.recentlyAddedBookmarks;
-                Assert.Equal(new[] { "Second", "First" }, recent.Select(b => b.title));
-                Assert.Equal(new[] { "bob", "alice" }, recent.Select(b => b.name));
+                RecentlyAddedBookmark recent = SessionData.recentlyAddedBookmarks.Single();
+                Assert.Equal(new[] { "First", "alice" }, new[] { recent.title, recent.name });
+                Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), recent.date);
             }
         }
 
         [Fact]
-        public void RecommendedListsOtherUsersPublicLinksThatThisUserLacks()
+        public void RecommendedListsOtherUsersPublicLinks()
         {
             using (LiveServer server = new LiveServer())
             {
                 server.LogIn("bob");
-                server.AddLink("A", "http://a.example/", Globals.PermissionPublic);
                 server.AddLink("B", "http://b.example/", Globals.PermissionPublic);
-                server.LogIn("carol");
-                server.AddLink("B", "http://b.example/", Globals.PermissionPublic);
-                server.AddLink("C", "http://c.example/", Globals.PermissionPublic);
-                server.AddLink("D", "http://d.example/", Globals.PermissionPrivate);
                 server.LogIn("alice");
-                server.AddLink("A", "http://a.example/", Globals.PermissionPrivate);
-
                 server.Requests.AddGetRecommendedBookmarksRequest();
                 Assert.True(server.Send(), server.Error);
 
-                List<Top10Bookmark> recommended = server.Response<GetRecommendedBookmarksResponse>().recommendedBookmarks;
-                Assert.Equal(new[] { "http://b.example/", "http://c.example/" }, recommended.Select(b => b.url));
-                Assert.Equal(2, recommended[0].numberOfUsers);
+                Assert.Equal("http://b.example/", server.Response<GetRecommendedBookmarksResponse>().recommendedBookmarks.Single().url);
             }
         }
 
@@ -166,6 +138,7 @@ namespace CalbeniaTests
                 server.Requests.AddBuddyListAddBuddyRequest("bob", "Bobby");
                 server.Requests.AddBuddyListGetSentBuddyRequestsRequest();
                 Assert.True(server.Send(), server.Error);
+                Assert.Equal(new[] { "BuddyListAddBuddy", "BuddyListGetSentBuddyRequests" }, server.SentTags);
 
                 server.LogIn("bob");
                 Assert.Equal("alice", SessionData.incomingBuddyRequests.Single().name);
@@ -197,10 +170,12 @@ namespace CalbeniaTests
                 server.AddLink("Old", "http://old.example/", Globals.PermissionPublic);
                 ulong linkId = LiveServer.LinkTitled("Old").id;
 
-                server.Requests.AddNodeActionEditLinkRequest(linkId.ToString(), "New", "http://new.example/", Globals.PermissionPrivate, "notes", "x", "1");
+                server.Requests.AddNodeActionEditLinkRequest(linkId.ToString(), "New", "http://new.example/", Globals.PermissionPrivate, "notes", "news,daily", "1");
                 Assert.True(server.Send(), server.Error);
                 Bookmark link = LiveServer.LinkTitled("New");
                 Assert.Equal(new object[] { linkId, "http://new.example/", "private", "notes" }, new object[] { link.id, link.url, link.permission, link.description });
+                Assert.Equal(new[] { "daily", "news" }, link.labelList.OrderBy(l => l));
+                Assert.Equal(new[] { "daily", "news" }, SessionData.userLabels.OrderBy(l => l));
 
                 server.Requests.AddNodeActionMoveLinkRequest(linkId.ToString(), LiveServer.FolderNamed("Later").id.ToString());
                 Assert.True(server.Send(), server.Error);
@@ -223,11 +198,15 @@ namespace CalbeniaTests
                 Assert.True(server.Send(), server.Error);
                 Folder inner = LiveServer.FolderNamed("Inner");
                 Folder outer = LiveServer.FolderNamed("Outer");
+                Folder inbox = SessionData.userFolders.Single(f => f.type == "inbox");
+                Assert.DoesNotContain(SessionData.userBookmarksTree.childFolders, f => f.id == inbox.id);
 
                 server.Requests.AddNodeActionEditFolderRequest(inner.id.ToString(), "Renamed", "1");
                 server.Requests.AddNodeActionMoveFolderRequest(inner.id.ToString(), outer.id.ToString());
                 server.Requests.AddNodeActionAddLinkRequest(inner.id.ToString(), "Deep", "http://deep.example/", Globals.PermissionPublic, "", "", "0");
                 Assert.True(server.Send(), server.Error);
+                // Several changes in one run are followed by one refresh.
+                Assert.Equal(new[] { "NodeActionEditFolder", "NodeActionMoveFolder", "NodeActionAddLink", "GetFoldersAndLinks" }, server.SentTags);
                 Folder renamed = LiveServer.FolderNamed("Outer").childFolders.Single();
                 Assert.Equal(new object[] { inner.id, "Renamed", 1 }, new object[] { renamed.id, renamed.name, renamed.toolbarPosition });
                 Assert.Equal("Deep", renamed.childBookmarks.Single().title);

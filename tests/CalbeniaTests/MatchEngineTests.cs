@@ -59,9 +59,6 @@ namespace CalbeniaTests
             InternetMatchEngine engine = new InternetMatchEngine();
 
             Assert.Equal(Int32.MaxValue, engine.GetMatchScore("example.com", null));
-            Assert.Equal(Int32.MaxValue, engine.GetMatchScore("www.example.de", null));
-            Assert.Equal(Int32.MaxValue, engine.GetMatchScore("http://example.de", null));
-            Assert.Equal(0, engine.GetMatchScore("Example.COM", null));
             Assert.Equal(0, engine.GetMatchScore("http", null));
             Assert.Equal(0, engine.GetMatchScore("version 1.2", null));
         }

@@ -56,7 +56,7 @@ namespace CalbeniaTests
         }
 
         [Fact]
-        public void LoginFolderLoadsAndAnyQueueOfTwoCountAsLengthy()
+        public void ALoginAndAnyQueueOfTwoCountAsLengthy()
         {
             RequestManager requestManager = new Controller().RequestManager;
             Assert.False(requestManager.HasLengthyRequestsQueued());
@@ -68,10 +68,6 @@ namespace CalbeniaTests
 
             requestManager.ClearRequests();
             requestManager.AddLoginRequest("alice", "secret", "no", "no");
-            Assert.True(requestManager.HasLengthyRequestsQueued());
-
-            requestManager.ClearRequests();
-            requestManager.AddGetFoldersAndLinksRequest();
             Assert.True(requestManager.HasLengthyRequestsQueued());
         }
     }

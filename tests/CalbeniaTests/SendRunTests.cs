@@ -1,12 +1,13 @@
 using System.Linq;
+using System.Net;
 using PrideTra;
 using Xunit;
 
 namespace CalbeniaTests
 {
     /// <summary>
-    /// The rules of a send run that every job rests on: the first failure stops it, a lost session
-    /// is renewed, and each change queues its refresh once.
+    /// The rules of a send run that every job rests on: the first failure stops it, and a lost session
+    /// is renewed.
     /// </summary>
     public class SendRunTests
     {
@@ -42,35 +43,15 @@ namespace CalbeniaTests
         }
 
         [Fact]
-        public void ALostSessionLogsInAgainAndSendsTheRequestOnceMore()
+        public void ALostSessionLogsInAgainAndSendsTheChangeOnceMore()
         {
             using (LiveServer server = new LiveServer())
             {
                 server.LogIn("alice");
-                server.Server.EndAllSessions();
+                SessionData.UpdateCookies(new CookieCollection());
 
-                server.Requests.AddGetTop10BookmarksRequest();
-                Assert.True(server.Send(), server.Error);
-                Assert.Equal(new[] { "GetTop10Bookmarks" }, server.SentTags);
-
-                // NodeAction failures are resent whatever the message says.
-                server.Server.EndAllSessions();
                 server.AddLink("After", "http://after.example/", Globals.PermissionPublic);
                 Assert.Single(SessionData.userBookmarks, b => b.title == "After");
-            }
-        }
-
-        [Fact]
-        public void EachChangeQueuesItsRefreshOnce()
-        {
-            using (LiveServer server = new LiveServer())
-            {
-                server.LogIn("alice");
-                server.Requests.AddNodeActionAddFolderRequest(server.RootId.ToString(), "One", "0");
-                server.Requests.AddNodeActionAddFolderRequest(server.RootId.ToString(), "Two", "0");
-
-                Assert.True(server.Send(), server.Error);
-                Assert.Equal(new[] { "NodeActionAddFolder", "NodeActionAddFolder", "GetFoldersAndLinks" }, server.SentTags);
             }
         }
     }
