@@ -200,35 +200,32 @@ namespace Toolbar.Dialogs
 			}
 		}
 
-		/// <summary>
-		/// The root is shown as "Calbenias", the menu that holds its contents.
-		/// </summary>
-		private void cmbFolder_Format( object sender, ListControlConvertEventArgs e )
-		{
-			Folder folder = (Folder)e.ListItem;
-			e.Value = ( folder.type == "root" ? "Calbenias" : folder.name );
-		}
-
 		#endregion Events
 
 		#region Private Methods
 
-		/// <summary>
-		/// Lists the root, the user's own folders other than the inbox, and the folder the dialog
-		/// opened with; chooses the folder with the given id, or the root when none has it.
-		/// </summary>
 		private void FillFolders( ulong selectedFolderId )
+		{
+			FillFolderList( this.cmbFolder, this.initialFolderId, selectedFolderId, new List<ulong>() );
+		}
+
+		/// <summary>
+		/// Lists the root, the user's own folders other than the inbox, and the folder with
+		/// keptFolderId, leaving out those in excludedIds; chooses the folder with selectedFolderId,
+		/// or the root when none has it. Shared with FolderPropertiesDialog.
+		/// </summary>
+		internal static void FillFolderList( ComboBox list, ulong keptFolderId, ulong selectedFolderId, List<ulong> excludedIds )
 		{
 			Folder selectedFolder = null;
 			Folder rootFolder = null;
 
-			this.cmbFolder.Items.Clear();
+			list.Items.Clear();
 			foreach( Folder folder in SessionData.userFolders )
 			{
 				bool ownFolder = ( folder.ownerName == SessionData.username && folder.type != "inbox" );
-				if( folder.type == "root" || ownFolder || folder.id == this.initialFolderId )
+				if( ( folder.type == "root" || ownFolder || folder.id == keptFolderId ) && !excludedIds.Contains( folder.id ) )
 				{
-					this.cmbFolder.Items.Add( folder );
+					list.Items.Add( folder );
 
 					if( folder.id == selectedFolderId )
 					{
@@ -241,7 +238,16 @@ namespace Toolbar.Dialogs
 				}
 			}
 
-			this.cmbFolder.SelectedItem = selectedFolder ?? rootFolder;
+			list.SelectedItem = selectedFolder ?? rootFolder;
+		}
+
+		/// <summary>
+		/// The root is shown as "Calbenias", the menu that holds its contents.
+		/// </summary>
+		internal static void FormatFolder( object sender, ListControlConvertEventArgs e )
+		{
+			Folder folder = (Folder)e.ListItem;
+			e.Value = ( folder.type == "root" ? "Calbenias" : folder.name );
 		}
 
 		#endregion Private Methods
@@ -407,7 +413,7 @@ namespace Toolbar.Dialogs
 			this.cmbFolder.Name = "cmbFolder";
 			this.cmbFolder.Size = new System.Drawing.Size( 175, 21 );
 			this.cmbFolder.TabIndex = 12;
-			this.cmbFolder.Format += new System.Windows.Forms.ListControlConvertEventHandler( this.cmbFolder_Format );
+			this.cmbFolder.Format += new System.Windows.Forms.ListControlConvertEventHandler( FormatFolder );
 			// 
 			// btnNewFolder
 			// 

@@ -44,7 +44,10 @@ namespace Toolbar.Dialogs
 			this.folder = folder;
 			this.txtbFolderName.Text = folder.name;
 			this.chkbShowOnToolbar.Checked = ( folder.toolbarPosition == 1 );
-			FillParentFolders();
+			// The folder itself and everything below it cannot be its parent.
+			List<ulong> excludedIds = new List<ulong>();
+			AddFolderIds( folder, excludedIds );
+			AddCalbeniaDialog.FillFolderList( this.cmbParentFolder, folder.parentId, folder.parentId, excludedIds );
 		}
 
 		#endregion Constructors
@@ -93,42 +96,9 @@ namespace Toolbar.Dialogs
 			Close();
 		}
 
-		/// <summary>
-		/// The root is shown as "Calbenias", the menu that holds its contents.
-		/// </summary>
-		private void cmbParentFolder_Format( object sender, ListControlConvertEventArgs e )
-		{
-			Folder folder = (Folder)e.ListItem;
-			e.Value = ( folder.type == "root" ? "Calbenias" : folder.name );
-		}
-
 		#endregion Events
 
 		#region Private Methods
-
-		/// <summary>
-		/// Lists the root, the user's own folders other than the inbox, and the current parent,
-		/// leaving out the folder itself and everything below it; chooses the current parent.
-		/// </summary>
-		private void FillParentFolders()
-		{
-			List<ulong> excludedIds = new List<ulong>();
-			AddFolderIds( this.folder, excludedIds );
-
-			foreach( Folder parent in SessionData.userFolders )
-			{
-				bool ownFolder = ( parent.ownerName == SessionData.username && parent.type != "inbox" );
-				if( ( parent.type == "root" || ownFolder || parent.id == this.folder.parentId ) && !excludedIds.Contains( parent.id ) )
-				{
-					this.cmbParentFolder.Items.Add( parent );
-
-					if( parent.id == this.folder.parentId )
-					{
-						this.cmbParentFolder.SelectedItem = parent;
-					}
-				}
-			}
-		}
 
 		/// <summary>
 		/// Adds the ids of the folder and of all folders below it.
@@ -214,7 +184,7 @@ namespace Toolbar.Dialogs
 			this.cmbParentFolder.Name = "cmbParentFolder";
 			this.cmbParentFolder.Size = new System.Drawing.Size( 190, 21 );
 			this.cmbParentFolder.TabIndex = 4;
-			this.cmbParentFolder.Format += new System.Windows.Forms.ListControlConvertEventHandler( this.cmbParentFolder_Format );
+			this.cmbParentFolder.Format += new System.Windows.Forms.ListControlConvertEventHandler( AddCalbeniaDialog.FormatFolder );
 			// 
 			// btnOK
 			// 

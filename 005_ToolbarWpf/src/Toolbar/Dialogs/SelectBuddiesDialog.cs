@@ -59,15 +59,9 @@ namespace Toolbar.Dialogs
 
 		private void btnOK_Click( object sender, EventArgs e )
 		{
-			List<string> buddies = GetCheckedBuddies( this.clbBuddies );
-
+			List<string> buddies = GetCheckedBuddies( this, this.clbBuddies );
 			if( buddies.Count == 0 )
 			{
-				MessageBox.Show( "Please select at least one buddy" );
-
-				this.clbBuddies.Focus();
-				this.DialogResult = System.Windows.Forms.DialogResult.None;
-
 				return;
 			}
 
@@ -100,14 +94,23 @@ namespace Toolbar.Dialogs
 		}
 
 		/// <summary>
-		/// Usernames of the checked buddies, in list order.
+		/// Usernames of the checked buddies, in list order. With none checked it asks for one and
+		/// keeps the dialog open: its OK button carries DialogResult.OK, and None keeps the form open.
 		/// </summary>
-		internal static List<string> GetCheckedBuddies( CheckedListBox list )
+		internal static List<string> GetCheckedBuddies( Form dialog, CheckedListBox list )
 		{
 			List<string> usernames = new List<string>();
 			foreach( Buddy buddy in list.CheckedItems )
 			{
 				usernames.Add( buddy.name );
+			}
+
+			if( usernames.Count == 0 )
+			{
+				MessageBox.Show( "Please select at least one buddy" );
+
+				list.Focus();
+				dialog.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
 			return usernames;
 		}

@@ -61,16 +61,9 @@ namespace Toolbar.Dialogs
 
 		private void btnSend_Click( object sender, EventArgs e )
 		{
-			List<string> buddies = SelectBuddiesDialog.GetCheckedBuddies( this.clbBuddies );
-
+			List<string> buddies = SelectBuddiesDialog.GetCheckedBuddies( this, this.clbBuddies );
 			if( buddies.Count == 0 )
 			{
-				MessageBox.Show( "Please select at least one buddy" );
-
-				this.clbBuddies.Focus();
-				// btnSend carries DialogResult.OK; None keeps the form open.
-				this.DialogResult = System.Windows.Forms.DialogResult.None;
-
 				return;
 			}
 

@@ -443,34 +443,12 @@ namespace Toolbar.Managers
         }
 
         /// <summary>
-        /// Looks through the bookmark tree, root included, then the flat folder list. Like
+        /// The tree's folders, root included, are the ones in the flat folder list. Like
         /// FolderList.GetFolderWithId, a miss gives a blank folder.
         /// </summary>
         public Folder GetFolderWithId(ulong id)
         {
-            Folder folder = FindFolderInTree(SessionData.userBookmarksTree, id);
-            if (folder != null)
-            {
-                return folder;
-            }
             return SessionData.userFolders.GetFolderWithId(id);
-        }
-
-        private Folder FindFolderInTree(Folder parentFolder, ulong id)
-        {
-            if (parentFolder.id == id)
-            {
-                return parentFolder;
-            }
-            foreach (Folder childFolder in parentFolder.childFolders)
-            {
-                Folder found = FindFolderInTree(childFolder, id);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
         }
 
         /// <summary>

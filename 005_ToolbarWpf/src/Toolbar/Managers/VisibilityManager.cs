@@ -128,7 +128,6 @@ namespace Toolbar.Managers
                     this.toolbar.MenuButtonLoginButton.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuButtonAddCalbeniaButton.Visibility = Visibility.Visible;
                     this.toolbar.MenuButtonSendCalbeniaButton.Visibility = Visibility.Visible;
-                    // The random button's visibility is left to the HideRandom choice above.
                     this.toolbar.MenuItemLogin.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuItemRegister.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuItemSeparator1.Visibility = Visibility.Visible;

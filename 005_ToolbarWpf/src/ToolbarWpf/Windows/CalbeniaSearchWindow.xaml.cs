@@ -18,12 +18,9 @@ namespace ToolbarWpf.Windows
 
 			SearchBar.CloseWindowEvent += new EventHandler( SearchBar_CloseWindowEvent );
 
-			// While the database is being rebuilt the search bar keeps its empty one;
-			// SearchManager.RefreshDatabase hands the new one on when it is done.
-			if( masterManager.SearchManager.IsReady )
-			{
-				SetSearchDatabase( masterManager.SearchManager.SearchDatabase );
-			}
+			// HotKeyManager makes the window only once the database is ready; SearchManager.RefreshDatabase
+			// hands a rebuilt one on.
+			SetSearchDatabase( masterManager.SearchManager.SearchDatabase );
 		}
 
 		public void SetSearchDatabase( SearchDatabase searchDatabase )
