@@ -6,7 +6,7 @@ namespace LibraryExample
 {
     /// <summary>
     /// Logs in to a Calbenia server, prints what the session loaded and logs out.
-    /// Usage: LibraryExample.exe HOST USERNAME PASSWORD, e.g. http://127.0.0.1:8080 alice apple
+    /// Usage: LibraryExample.exe HOST USERNAME PASSWORD, e.g. http://127.0.0.1:8080 alice alicepass
     /// </summary>
     public static class Program
     {

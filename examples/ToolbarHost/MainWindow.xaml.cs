@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using SHDocVw;
 using ToolbarWpf;
+using ToolbarWpf.Managers;
 
 namespace ToolbarHost
 {
@@ -12,11 +13,6 @@ namespace ToolbarHost
     /// </summary>
     public partial class MainWindow : Window
     {
-        /// <summary>
-        /// The state flag the browser reports while its window is the one the user sees.
-        /// </summary>
-        private const uint WindowStateUserVisible = 3;
-
         private InternetExplorer internetExplorer;
 
         public MainWindow()
@@ -42,8 +38,9 @@ namespace ToolbarHost
         /// </summary>
         private void ReportWindowState()
         {
-            uint flags = (WindowState == WindowState.Minimized) ? 0 : WindowStateUserVisible;
-            internetExplorer.RaiseWindowStateChanged(flags, WindowStateUserVisible);
+            uint userVisible = HotKeyManager.OLECMDIDF_WINDOWSTATE_USERVISIBLE;
+            uint flags = (WindowState == WindowState.Minimized) ? 0 : userVisible;
+            internetExplorer.RaiseWindowStateChanged(flags, userVisible);
         }
     }
 }
