@@ -44,7 +44,10 @@ namespace CalbeniaController
             errorMessage = "";
             // Dropping subscribers here keeps handlers from an earlier run from firing again,
             // since each send run adds its own handler after Reset.
-            _errorHandler = null;
+            lock (this)
+            {
+                _errorHandler = null;
+            }
         }
 
         public bool ErrorDetected
@@ -85,9 +88,12 @@ namespace CalbeniaController
         /// </summary>
         public void TriggerErrorHandler()
         {
-            if (_errorHandler != null)
+            // Read once, so a Reset on the screen thread cannot null it between the check and the
+            // call.
+            EventHandler handler = _errorHandler;
+            if (handler != null)
             {
-                _errorHandler(errorMessage, null);
+                handler(errorMessage, null);
                 Logger.LogMessage("ERROR - " + errorMessage);
             }
         }

@@ -28,14 +28,22 @@ namespace CalbeniaController
             this.requestQueue = new Queue<ApiBaseRequest>();
         }
 
+        // The screen thread queues while the background thread dequeues and scans, so every use
+        // of the queue holds its lock.
         public void QueueRequest(ApiBaseRequest request)
         {
-            requestQueue.Enqueue(request);
+            lock (requestQueue)
+            {
+                requestQueue.Enqueue(request);
+            }
         }
 
         public void ClearRequests()
         {
-            requestQueue.Clear();
+            lock (requestQueue)
+            {
+                requestQueue.Clear();
+            }
         }
 
         /// <summary>
@@ -48,9 +56,12 @@ namespace CalbeniaController
             {
                 return true;
             }
-            else if (requestQueue.Count > 0 && requestQueue.Peek() != null && requestQueue.Peek().GetApiTag() == "Login")
+            lock (requestQueue)
             {
-                return true;
+                if (requestQueue.Count > 0 && requestQueue.Peek() != null && requestQueue.Peek().GetApiTag() == "Login")
+                {
+                    return true;
+                }
             }
             return false;
         }
@@ -61,17 +72,20 @@ namespace CalbeniaController
         /// </summary>
         public bool HasLengthyRequestsQueued()
         {
-            if (requestQueue.Count > 1)
+            lock (requestQueue)
             {
-                return true;
-            }
-            foreach (ApiBaseRequest request in requestQueue)
-            {
-                switch (request.GetApiTag())
+                if (requestQueue.Count > 1)
                 {
-                    case "Login":
-                    case "GetFoldersAndLinks":
-                        return true;
+                    return true;
+                }
+                foreach (ApiBaseRequest request in requestQueue)
+                {
+                    switch (request.GetApiTag())
+                    {
+                        case "Login":
+                        case "GetFoldersAndLinks":
+                            return true;
+                    }
                 }
             }
 
@@ -84,7 +98,11 @@ namespace CalbeniaController
             // whole refresh set in the same run.
             while (requestQueue.Count > 0)
             {
-                ApiBaseRequest request = requestQueue.Dequeue();
+                ApiBaseRequest request;
+                lock (requestQueue)
+                {
+                    request = requestQueue.Dequeue();
+                }
                 Logger.LogMessage("Sending request - " + request.GetApiTag());
 
                 ApiBaseResponse response = request.SendNonThreadedWebRequest();
@@ -185,11 +203,14 @@ namespace CalbeniaController
         /// </summary>
         private bool QueueContainsRequest(string apiTag)
         {
-            foreach (ApiBaseRequest request in requestQueue)
+            lock (requestQueue)
             {
-                if (request.GetApiTag() == apiTag)
+                foreach (ApiBaseRequest request in requestQueue)
                 {
-                    return true;
+                    if (request.GetApiTag() == apiTag)
+                    {
+                        return true;
+                    }
                 }
             }
 
