@@ -11,7 +11,7 @@ namespace PrideTra {
             if (xmlDoc.HasChildNodes) {
                 // Only the root element's direct children are read; each one becomes a Buddy built
                 // from its own outer XML, in document order.
-                XmlNodeList xmlBuddies = xmlDoc.ChildNodes[0].ChildNodes;
+                XmlNodeList xmlBuddies = xmlDoc.DocumentElement.ChildNodes;
                 foreach (XmlNode xmlBuddy in xmlBuddies) {
                     Add(new Buddy(xmlBuddy.OuterXml));
                 }

@@ -191,8 +191,10 @@ namespace PrideTra
 
                 result = fileReader.ReadToEnd();
 
-                // Closing the reader also closes the underlying stream.
-                fileReader.Close();
+                // Closing the reader also closes the underlying stream, so a kept stream keeps its
+                // reader open.
+                if(!leaveFileStreamOpen)
+                    fileReader.Close();
 
                 if(!leaveFileStreamOpen && fileStream != null)
                     fileStream.Close();

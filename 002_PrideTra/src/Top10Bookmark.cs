@@ -30,18 +30,18 @@ namespace PrideTra {
 
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(xml);
-            // Expects exactly eight children, read by position. Child 0 is never read, as the
-            // sample layout above shows. Any other count leaves the fields at their defaults.
-            if( xmlDoc.HasChildNodes && xmlDoc.ChildNodes.Count == 1 && xmlDoc.ChildNodes[0].ChildNodes.Count == 8 ) {
+            // Expects exactly the seven children of the sample layout above, read by position.
+            // Any other count leaves the fields at their defaults.
+            if( xmlDoc.HasChildNodes && xmlDoc.ChildNodes.Count == 1 && xmlDoc.ChildNodes[0].ChildNodes.Count == 7 ) {
                 XmlNodeList mainNodeList = xmlDoc.ChildNodes[0].ChildNodes;
 
-                XmlNode urlNode = mainNodeList[1];
-                XmlNode encodedUrlNode = mainNodeList[2];
-                XmlNode hitCountNode = mainNodeList[3];
-                XmlNode hitCountToSortByNode = mainNodeList[4];
-                XmlNode rankNode = mainNodeList[5];
-                XmlNode numberOfUsersNode = mainNodeList[6];
-                XmlNode percentageNode = mainNodeList[7];
+                XmlNode urlNode = mainNodeList[0];
+                XmlNode encodedUrlNode = mainNodeList[1];
+                XmlNode hitCountNode = mainNodeList[2];
+                XmlNode hitCountToSortByNode = mainNodeList[3];
+                XmlNode rankNode = mainNodeList[4];
+                XmlNode numberOfUsersNode = mainNodeList[5];
+                XmlNode percentageNode = mainNodeList[6];
 
                 url = urlNode.InnerText;
                 encodedUrl = encodedUrlNode.InnerText;

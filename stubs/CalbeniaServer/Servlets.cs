@@ -121,11 +121,11 @@ namespace CalbeniaServer
         }
 
         // Groups the links by url and ranks the urls by how many users bookmarked them (ties by
-        // url), at most ten. Eight children each, read by position; the first (a title) is skipped.
+        // url), at most ten. Seven children each, read by position.
         private string RankedReply(Account account, IEnumerable<LinkRecord> links)
         {
             var entries = links.GroupBy(l => l.Url)
-                .Select(g => new { Url = g.Key, Title = g.OrderBy(l => l.Id).First().Title, Users = g.Select(l => l.Owner).Distinct().Count() })
+                .Select(g => new { Url = g.Key, Users = g.Select(l => l.Owner).Distinct().Count() })
                 .OrderByDescending(e => e.Users).ThenBy(e => e.Url, StringComparer.Ordinal).Take(ListLength).ToList();
             int userCount = Math.Max(1, store.Accounts.Count);
 
@@ -134,7 +134,7 @@ namespace CalbeniaServer
             for (int i = 0; i < entries.Count; i++)
             {
                 string users = entries[i].Users.ToString();
-                reply.Entry("bookmark", "TITLE", entries[i].Title, "URL", entries[i].Url, "ENCODEDURL", Uri.EscapeDataString(entries[i].Url),
+                reply.Entry("bookmark", "URL", entries[i].Url, "ENCODEDURL", Uri.EscapeDataString(entries[i].Url),
                     "HITCOUNT", users, "HITCOUNTTOSORTBY", users, "RANK", (i + 1).ToString(), "NUMBEROFUSERS", users,
                     "PERCENTAGE", (entries[i].Users * 100 / userCount).ToString());
             }

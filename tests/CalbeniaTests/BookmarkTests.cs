@@ -8,7 +8,7 @@ namespace CalbeniaTests
         [Fact]
         public void TopTenAndRecentTooltipsPutTheirLinesAfterTheBaseTextOnLinesOfTheirOwn()
         {
-            Top10Bookmark top = new Top10Bookmark("<bookmark><title>t</title><URL>http://a.example/</URL><ENCODEDURL>e</ENCODEDURL>"
+            Top10Bookmark top = new Top10Bookmark("<bookmark><URL>http://a.example/</URL><ENCODEDURL>e</ENCODEDURL>"
                 + "<HITCOUNT>5</HITCOUNT><HITCOUNTTOSORTBY>5</HITCOUNTTOSORTBY><RANK>1</RANK><NUMBEROFUSERS>2</NUMBEROFUSERS><PERCENTAGE>71</PERCENTAGE></bookmark>");
             Assert.Equal("URL: http://a.example/\nHit Count: 5\nRank: 1\nNumber of Users: 2\nPercentage: 71", top.TooltipText);
 

@@ -65,6 +65,14 @@ namespace CalbeniaTests
                 server.Send();
 
                 Assert.Contains(File.ReadAllLines(log).Skip(linesBefore), line => line.EndsWith(" - Sending request - Login"));
+
+                // Read back with the stream kept, the file stays open for its reader.
+                string text;
+                using (FileStream kept = CalbeniaIO.ReadFromFile("log.txt", true, out text))
+                {
+                    Assert.True(kept.CanRead);
+                    Assert.Contains(" - Sending request - Login", text);
+                }
             }
         }
 
