@@ -47,6 +47,7 @@ namespace CalbeniaTests
 
             Assert.Equal(4, engine.GetMatchScore("AL", BuddyEntry("alan", "alex")));
             Assert.Equal(2, engine.GetMatchScore("an", BuddyEntry("alan", "bob")));
+            Assert.Equal(2, engine.GetMatchScore("an", BuddyEntry("alan", null)));
             Assert.Equal(double.MaxValue, engine.GetMatchScore("Bob", BuddyEntry("robert", "bob")));
             Assert.Equal(double.MaxValue, engine.GetMatchScore("robert", BuddyEntry("Robert", "bob")));
             Assert.Equal(0, engine.GetMatchScore("zed", BuddyEntry("alan", "alex")));

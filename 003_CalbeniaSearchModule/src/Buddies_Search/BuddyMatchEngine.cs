@@ -23,10 +23,14 @@ namespace CalbeniaSearchModule.Buddies_Search
 
 			double matchScore = 0;
 
-			if (buddyDataObj.Buddy.nickname.ToLower() == searchString.ToLower())
-				return double.MaxValue;
-			if (buddyDataObj.Buddy.nickname.ToLower().Contains(searchString.ToLower()))
-				matchScore += searchString.Length;
+			// A buddy may have no nickname, as the result and list item allow; the name still counts.
+			if (buddyDataObj.Buddy.nickname != null)
+			{
+				if (buddyDataObj.Buddy.nickname.ToLower() == searchString.ToLower())
+					return double.MaxValue;
+				if (buddyDataObj.Buddy.nickname.ToLower().Contains(searchString.ToLower()))
+					matchScore += searchString.Length;
+			}
 
 			if (buddyDataObj.Buddy.name.ToLower() == searchString.ToLower())
 				return double.MaxValue;
