@@ -112,7 +112,7 @@ namespace SearchModule.Search_Bar
       if (TextBoxSearch.Text == "")
         return;
 
-      // The engine may return more than maxResults, so the loop below caps what is shown.
+      // The engine returns at most maxResults results, best first.
       List<Search_Engine.SearchResult> searchResults = searchEngine.Search(TextBoxSearch.Text, searchDatabase, maxResults);
       if (searchResults.Count == 0)
       {
@@ -169,6 +169,9 @@ namespace SearchModule.Search_Bar
       for (int i = 1; i < replaceTexts.Count; i++)
       {
         string replaceText = replaceTexts[i];
+        // A shorter text that matches all the way cuts the suggestion to its own length.
+        if (replaceText.Length < autoSuggestText.Length)
+          autoSuggestText = autoSuggestText.Substring(0, replaceText.Length);
         for (int j = 0; j < replaceText.Length && j < autoSuggestText.Length; j++)
         {
           if (replaceText[j] != autoSuggestText[j])
@@ -296,16 +299,16 @@ namespace SearchModule.Search_Bar
       {
         if (TextBoxSearch.Text != "")
         {
-          // Backspace is done by hand so the deleting flag is set and completion is skipped; only
-          // the character before the caret survives through the cut, and all text after the caret
-          // is dropped.
+          // Backspace is done by hand so the deleting flag is set and completion is skipped; it
+          // removes the character before the caret together with any selected text, and
+          // keeps the text after them.
           deletingFlag = true;
           // With the caret at the start nothing is removed here and the TextBox handles the key
           // itself.
           if (TextBoxSearch.SelectionStart >= 1)
           {
             int caret = TextBoxSearch.SelectionStart;
-            TextBoxSearch.Text = TextBoxSearch.Text.Substring(0, caret - 1);
+            TextBoxSearch.Text = TextBoxSearch.Text.Substring(0, caret - 1) + TextBoxSearch.Text.Substring(caret + TextBoxSearch.SelectionLength);
             TextBoxSearch.SelectionStart = caret - 1;
 
             e.Handled = true;

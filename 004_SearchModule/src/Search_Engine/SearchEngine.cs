@@ -23,7 +23,6 @@ namespace SearchModule.Search_Engine
       }
       
       List<SearchResult> searchResults = new List<SearchResult>();
-      int numberOfResults = 0;
 
       foreach (SearchModule.Search_Database.SearchDatabaseEntry entry in database.Entries)
       {
@@ -41,11 +40,6 @@ namespace SearchModule.Search_Engine
         if (matchScore <= 0)
           continue;
 
-        // The count is taken before the builder check, so entries without a builder still use up
-        // the limit.
-        if (numberOfResults++ > maxResults)
-          break;
-
         SearchResultBuilder builder = database.GetResultBuilder(entry.GetType());
         if (builder == null)
           continue;
@@ -55,7 +49,11 @@ namespace SearchModule.Search_Engine
         searchResults.Add(newResult);
       }
 
+      // Every match is scored before the cut, so the best maxResults are kept wherever they sit in
+      // the database.
       searchResults.Sort(CompareResults);
+      if (searchResults.Count > maxResults)
+        searchResults.RemoveRange(maxResults, searchResults.Count - maxResults);
       return searchResults;
     }
 
