@@ -50,6 +50,7 @@ namespace Toolbar.Dialogs
 
 			this.parentFolder = parentFolder;
 			this.callback = callback;
+			this.threaded = true;
 		}
 
 		public AddFolderDialog( Folder parentFolder, bool threaded, MasterManager masterManager ) 
@@ -78,7 +79,7 @@ namespace Toolbar.Dialogs
 			// new folder.
 			masterManager.AddGetFoldersAndLinksRequest();
 
-			// threaded is false unless the bool constructor set it; callback is passed only on the
+			// The callback and bool constructors send threaded; callback is passed only on the
 			// threaded path.
 			if( threaded )
 			{

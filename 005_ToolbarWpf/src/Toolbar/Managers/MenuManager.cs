@@ -326,7 +326,7 @@ namespace Toolbar.Managers
 
 
             //sort folders and bookmakrs
-            if (sortingManager.SortingActivated)
+            if (sortMode != MenuItemSortMode.NONE)
             {
                 sortingManager.Sort(menuFolders);
                 sortingManager.Sort(menuBookmarks);

@@ -152,6 +152,7 @@ namespace Toolbar.Managers
                     // while logged out, whatever SessionData still holds.
                     this.toolbar.MenuItemConfirmPendingBuddyRequests.Visibility = Visibility.Collapsed;
                     this.toolbar.MenuItemConfirmPendingFolderInvites.Visibility = Visibility.Collapsed;
+                    this.toolbar.MenuItemSeparator5.Visibility = Visibility.Collapsed;
 
                     this.toolbar.MenuCalbenias.IsEnabled = false;
                     this.toolbar.MenuButtonLoginButton.IsEnabled = true;

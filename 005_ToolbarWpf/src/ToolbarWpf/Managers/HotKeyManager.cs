@@ -221,8 +221,9 @@ namespace ToolbarWpf.Managers
                 {
                     // Actions are deferred through a 10 ms WinForms timer instead of running
                     // inside the hook callback, so the dialog opens on the UI message loop after
-                    // the hook returns. A new timer replaces the field each time, and each tick
-                    // handler stops whichever timer the field holds at that moment.
+                    // the hook returns. A pending timer is stopped before a new one replaces the
+                    // field, so only the newest ticks, and its tick handler stops it.
+                    if (timer != null) timer.Stop();
                     timer = new System.Windows.Forms.Timer();
                     timer.Interval = 10;
                     timer.Tick += new EventHandler(OpenLoginDialog);
@@ -236,6 +237,7 @@ namespace ToolbarWpf.Managers
                     {
                         // The else-if chain gives priority C, then M, send, Y, S if several action
                         // keys are held at once.
+                        if (timer != null) timer.Stop();
                         timer = new System.Windows.Forms.Timer();
                         timer.Interval = 10;
                         timer.Tick += new EventHandler(OpenAddCalbeniaDialog);
@@ -244,6 +246,7 @@ namespace ToolbarWpf.Managers
                     //Ctrl + Shift + M
                     else if (manageCalbeniasKeyDown)
                     {
+                        if (timer != null) timer.Stop();
                         timer = new System.Windows.Forms.Timer();
                         timer.Interval = 10;
                         timer.Tick += new EventHandler(OpenManageCalbeniasWindow);
@@ -251,6 +254,7 @@ namespace ToolbarWpf.Managers
                     }
                     else if (sendCurrentKeyDown)
                     {
+                        if (timer != null) timer.Stop();
                         timer = new System.Windows.Forms.Timer();
                         timer.Interval = 10;
                         timer.Tick += new EventHandler(OpenSendDialog);
@@ -260,13 +264,15 @@ namespace ToolbarWpf.Managers
                     else if (randomKeyDown)
                     {
                         // Runs at once with no timer; it only queues and sends a request and opens
-                        // no window.
+                        // no window. The states are cleared so a held or repeated key sends once.
+                        ClearHotKeyStates();
                         masterManager.AddGetRandomBookmarkRequest();
                         masterManager.SendRequests(null);
                     }
                     //Ctrl + Shift + S
                     else if (searchKeyDown)
                     {
+                        if (timer != null) timer.Stop();
                         timer = new System.Windows.Forms.Timer();
                         timer.Interval = 10;
                         timer.Tick += new EventHandler(OpenSearchWindow);
