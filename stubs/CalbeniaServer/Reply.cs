@@ -1,4 +1,4 @@
-// A stand-in for the Calbenia server, written from the client's code (002_PrideTra), for running
+// A stand-in for the Calbenia server, written from the client's code (PrideTra), for running
 // and testing the client here. This file: the reply document and the query string of a request.
 using System;
 using System.Collections.Generic;

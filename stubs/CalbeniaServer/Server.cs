@@ -1,4 +1,4 @@
-// A stand-in for the Calbenia server, written from the client's code (002_PrideTra), for running
+// A stand-in for the Calbenia server, written from the client's code (PrideTra), for running
 // and testing the client here. This file: the HTTP listener, the sessions and the Login servlet.
 using System;
 using System.Collections.Generic;

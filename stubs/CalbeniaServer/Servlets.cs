@@ -1,4 +1,4 @@
-// A stand-in for the Calbenia server, written from the client's code (002_PrideTra), for running
+// A stand-in for the Calbenia server, written from the client's code (PrideTra), for running
 // and testing the client here. This file: the servlets a logged-in user can call, each working on
 // the in-memory store and writing the reply the client's parser reads.
 using System;
