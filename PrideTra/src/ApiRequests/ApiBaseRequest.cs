@@ -53,16 +53,16 @@ namespace PrideTra.ApiRequests {
             if( args.Count == 0 ) { return requestString; }
 
             //Look for atleast 1 non-empty string, if none found return the bare URL
-            bool foundNonEmptyNonWhiteSpaceStr = false;
+            bool foundNonEmptyValue = false;
             for( int i = 0; i < args.Count; i++ ) {
                 for( int j = 0; j < args.ElementAt(i).Value.Count; j++ ) {
                     if( args.ElementAt(i).Value[j] != "" ) {
-                        foundNonEmptyNonWhiteSpaceStr = true;
+                        foundNonEmptyValue = true;
                         break;
                     }
                 }
             }
-            if( !foundNonEmptyNonWhiteSpaceStr ) { return requestString; }
+            if( !foundNonEmptyValue ) { return requestString; }
 
             //Start the arg portion of the request string
             requestString += "?";
@@ -72,13 +72,13 @@ namespace PrideTra.ApiRequests {
 
                 //Continue if there is no value to write
                 //  where no value is denoted as either an empty string or a string with only whitespace characters
-                bool foundNonHomogenousStr = false;
+                bool foundNonBlankValue = false;
                 for( int i = 0; i < argKeyPair.Value.Count; i++ ) {
                     if( argKeyPair.Value[i].Trim() != "" ) {
-                        foundNonHomogenousStr = true;
+                        foundNonBlankValue = true;
                     }
                 }
-                if( !foundNonHomogenousStr ) {
+                if( !foundNonBlankValue ) {
                     continue;
                 }
 
@@ -88,7 +88,7 @@ namespace PrideTra.ApiRequests {
                     requestString += "=";
                     
                     // Values are encoded; keys are written as they are.
-                    requestString += EncodeURIComponent(argKeyPair.Value[valueIndex].ToString());
+                    requestString += EncodeURIComponent(argKeyPair.Value[valueIndex]);
                     
                     //If there is a next arg
                     if( argKeyIndex + 1 < args.Count || valueIndex + 1 < argKeyPair.Value.Count ) {
@@ -201,9 +201,7 @@ namespace PrideTra.ApiRequests {
                     request.CookieContainer.Add( SessionData.GetCookies() );
                 }
             
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-
-                return response;
+                return (HttpWebResponse)request.GetResponse();
             }
             catch( Exception ) {
                 return null;

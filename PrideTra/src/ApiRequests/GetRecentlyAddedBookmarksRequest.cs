@@ -19,7 +19,7 @@ namespace PrideTra.ApiRequests
 
 
         /// <summary>
-        /// Sends no arguments, so AddArgumentKeys leaves the argument dictionary empty.
+        /// Adds no arguments of its own: AddArgumentKeys declares none.
         /// </summary>
         public GetRecentlyAddedBookmarksRequest(RunWorkerCompletedEventHandler callbackFunction)
             : base(callbackFunction)
@@ -45,8 +45,7 @@ namespace PrideTra.ApiRequests
         /// </summary>
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            GetRecentlyAddedBookmarksResponse loginResponse = new GetRecentlyAddedBookmarksResponse(response);
-            return loginResponse;
+            return new GetRecentlyAddedBookmarksResponse(response);
         }
 
         public override string GetApiTag()

@@ -44,8 +44,7 @@ namespace PrideTra.ApiRequests.BuddyListRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            BuddyListAcceptBuddyResponse loginResponse = new BuddyListAcceptBuddyResponse(response);
-            return loginResponse;
+            return new BuddyListAcceptBuddyResponse(response);
         }
 
         public override string GetApiTag()

@@ -31,8 +31,7 @@ namespace PrideTra.ApiRequests.BuddyListRequests
         /// </summary>
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            BuddyListDisplayResponse loginResponse = new BuddyListDisplayResponse(response);
-            return loginResponse;
+            return new BuddyListDisplayResponse(response);
         }
 
         public override string GetApiTag()

@@ -14,7 +14,7 @@ namespace PrideTra.ApiRequests.BuddyListRequests
         public BuddyListGetIncomingBuddyRequestsRequest(RunWorkerCompletedEventHandler callbackFunction)
         : base(callbackFunction)
         {
-            // Appends to the "action" entry the base presumably prepares; the action name differs
+            // Appends to the "action" entry the base class declares; the action name differs
             // from ApiTag, so the two must not be swapped.
             args["action"].Add("getBuddyRequests");
         }

@@ -42,8 +42,7 @@ namespace PrideTra.ApiRequests.BuddyListRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            BuddyListRemoveBuddyResponse loginResponse = new BuddyListRemoveBuddyResponse(response);
-            return loginResponse;
+            return new BuddyListRemoveBuddyResponse(response);
         }
 
         public override string GetApiTag()

@@ -53,8 +53,7 @@ namespace PrideTra.ApiRequests.InboxRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            SendCalbeniaResponse loginResponse = new SendCalbeniaResponse(response);
-            return loginResponse;
+            return new SendCalbeniaResponse(response);
         }
 
         public override string GetApiTag()

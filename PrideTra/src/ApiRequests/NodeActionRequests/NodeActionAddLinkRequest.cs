@@ -60,8 +60,7 @@ namespace PrideTra.ApiRequests.NodeActionRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            NodeActionAddLinkResponse loginResponse = new NodeActionAddLinkResponse(response);
-            return loginResponse;
+            return new NodeActionAddLinkResponse(response);
         }
 
         public override string GetApiTag()

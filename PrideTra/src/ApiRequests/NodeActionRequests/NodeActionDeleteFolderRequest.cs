@@ -41,8 +41,7 @@ namespace PrideTra.ApiRequests.NodeActionRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            NodeActionDeleteFolderResponse loginResponse = new NodeActionDeleteFolderResponse(response);
-            return loginResponse;
+            return new NodeActionDeleteFolderResponse(response);
         }
 
         public override string GetApiTag()

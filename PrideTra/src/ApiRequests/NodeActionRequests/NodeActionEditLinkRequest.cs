@@ -6,7 +6,7 @@ using PrideTra.ApiResponses.NodeActionResponses;
 
 namespace PrideTra.ApiRequests.NodeActionRequests {
     /// <summary>
-    /// Builds an editLink NodeAction. Every field is sent. Blank fields are left out of the query
+    /// Builds an editLink NodeAction. Every field is added. Blank fields are left out of the query
     /// string, so the server cannot receive an empty value to clear a field.
     /// </summary>
     public class NodeActionEditLinkRequest : NodeActionBaseRequest {

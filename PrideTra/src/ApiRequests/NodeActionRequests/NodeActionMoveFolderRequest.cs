@@ -47,8 +47,7 @@ namespace PrideTra.ApiRequests.NodeActionRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            NodeActionMoveFolderResponse loginResponse = new NodeActionMoveFolderResponse(response);
-            return loginResponse;
+            return new NodeActionMoveFolderResponse(response);
         }
 
         public override string GetApiTag()

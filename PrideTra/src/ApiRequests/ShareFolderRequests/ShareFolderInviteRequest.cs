@@ -41,8 +41,7 @@ namespace PrideTra.ApiRequests.ShareFolderRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            ShareFolderInviteResponse loginResponse = new ShareFolderInviteResponse(response);
-            return loginResponse;
+            return new ShareFolderInviteResponse(response);
         }
 
         public override string GetApiTag()

@@ -39,8 +39,7 @@ namespace PrideTra.ApiRequests.ShareFolderRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            ShareFolderRejectResponse loginResponse = new ShareFolderRejectResponse(response);
-            return loginResponse;
+            return new ShareFolderRejectResponse(response);
         }
 
         public override string GetApiTag()

@@ -30,7 +30,7 @@ namespace PrideTra.ApiRequests.ShareFolderRequests
         }
 
         /// <summary>
-        /// "username" must exist here because the constructor assigns through the indexer.
+        /// Declares "username" too, although the constructor replaces its list with the caller's.
         /// </summary>
         protected override void AddArgumentKeys()
         {
@@ -41,8 +41,7 @@ namespace PrideTra.ApiRequests.ShareFolderRequests
 
         protected override ApiBaseResponse GetApiResponse(HttpWebResponse response)
         {
-            ShareFolderRevokeResponse loginResponse = new ShareFolderRevokeResponse(response);
-            return loginResponse;
+            return new ShareFolderRevokeResponse(response);
         }
 
         public override string GetApiTag()
