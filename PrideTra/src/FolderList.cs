@@ -32,10 +32,9 @@ namespace PrideTra
         {
             foreach (Folder folder in this)
             {
-                Folder cfolder = folder;
-                if (cfolder.id == id)
+                if (folder.id == id)
                 {
-                    return cfolder;
+                    return folder;
                 }
             }
             Console.WriteLine("No folder exists with the id: " + id);
@@ -50,8 +49,7 @@ namespace PrideTra
         {
             foreach (Folder folder in this)
             {
-                Folder cfolder = folder;
-                if (cfolder.name == name)
+                if (folder.name == name)
                 {
                     return true;
                 }
@@ -64,8 +62,7 @@ namespace PrideTra
         {
             foreach (Folder folder in this)
             {
-                Folder cfolder = folder;
-                if (cfolder.name == name)
+                if (folder.name == name)
                 {
                     return folder.id;
                 }
@@ -80,8 +77,7 @@ namespace PrideTra
         {
             foreach (Folder folder in this)
             {
-                Folder cfolder = folder;
-                if (cfolder.name == name)
+                if (folder.name == name)
                 {
                     return folder;
                 }

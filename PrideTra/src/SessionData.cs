@@ -188,8 +188,8 @@ namespace PrideTra
         }
 
         /// <summary>
-        /// Clears login state and bookmark and buddy data. Invites, labels' sources and top lists
-        /// outside this set are left as they are.
+        /// Clears login state, buddies, folders, labels and bookmarks. Invites, incoming requests
+        /// and the top 10 and recently added lists are left as they are.
         /// </summary>
         public static void EndSession()
         {

@@ -17,14 +17,14 @@ namespace PrideTra.ApiResponses
         {
             if (wasSuccessful)
             {
-                BuildTopTenBookmarks();
+                BuildRandomBookmark();
             }
         }
 
         /// <summary>
-        /// The name is shared with the top-ten reply, but this builds exactly one RandomBookmark.
+        /// Builds exactly one RandomBookmark.
         /// </summary>
-        protected void BuildTopTenBookmarks()
+        protected void BuildRandomBookmark()
         {
             if (!Enumerable.Contains(xmlObjects.Keys, "bookmarklist"))
             {
