@@ -50,9 +50,9 @@ namespace CalbeniaSearchModule
 
 		private Bookmark CreateBookmark(string title)
 		{
-			Bookmark b = new Bookmark();
-			b.title = title;
-			return b;
+			Bookmark bookmark = new Bookmark();
+			bookmark.title = title;
+			return bookmark;
 		}
 
 		/// <summary>

@@ -39,21 +39,21 @@ namespace CalbeniaSearchModule.Bing_Search
 
             foreach (string s in splits)
             {
-                TextBlock t = new TextBlock();
-                t.Text = s;
+                TextBlock tb = new TextBlock();
+                tb.Text = s;
                 // Comparison ignores case by lowering both sides, so "Foo" in the text matches a
                 // query of "foo" and is drawn in the highlight color.
                 if (s.ToLower() == highlightString.ToLower())
                 {
-                    t.Foreground = highlightColor;
+                    tb.Foreground = highlightColor;
                 }
                 else
                 {
-                    t.Foreground = textColor;
+                    tb.Foreground = textColor;
                 }
                 // Each piece becomes its own TextBlock in the horizontal panel, so the pieces are
                 // laid out side by side in order.
-                StackPanelRoot.Children.Add(t);
+                StackPanelRoot.Children.Add(tb);
             }
         }
 

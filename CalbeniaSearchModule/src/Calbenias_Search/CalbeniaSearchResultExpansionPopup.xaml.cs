@@ -45,8 +45,8 @@ namespace CalbeniaSearchModule.Calbenias_Search
             {
                 if(handlers.OpenCalbeniaHandler != null)
                 {
-                    // Each call subscribes again, so running this method twice on one popup adds
-                    // the actions again and fires handlers twice.
+                    // Each call adds three new items, so running this method twice on one popup
+                    // lists the actions twice.
                     ListBoxItemOpenCalbenia.ItemClicked += handlers.OpenCalbeniaHandler;
                 }
                 if(handlers.EditCalbeniaHandler != null)

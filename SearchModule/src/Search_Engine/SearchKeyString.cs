@@ -21,8 +21,7 @@ namespace SearchModule.Search_Engine
     public SearchKeyString(string keyString)
     {
       this.keyString = keyString;
-      // Same value as DefaultMatchScore.
-      this.matchScore = 1.0;
+      this.matchScore = DefaultMatchScore;
     }
   }
 }

@@ -86,15 +86,15 @@ namespace SearchModule.Search_Result {
       return textBlock;
     }
 
-    // creates an image to be placed in the stack panel given a color
-    protected Image CreateImage(string text)
+    // creates an image to be placed in the stack panel given its path
+    protected Image CreateImage(string imagePath)
     {
       // The path is resolved relative to the application; the image is fixed at 16 by 16.
       Image image = new Image();
 
       System.Windows.Media.Imaging.BitmapImage searchImage = new System.Windows.Media.Imaging.BitmapImage();
       searchImage.BeginInit();
-      searchImage.UriSource = new System.Uri(text, System.UriKind.Relative);
+      searchImage.UriSource = new System.Uri(imagePath, System.UriKind.Relative);
       searchImage.EndInit();
 
       image.Source = searchImage;
