@@ -79,8 +79,8 @@ namespace Toolbar.Dialogs
 			// new folder.
 			masterManager.AddGetFoldersAndLinksRequest();
 
-			// The callback and bool constructors send threaded; callback is passed only on the
-			// threaded path.
+			// The callback constructor sends threaded, the bool one as its argument says and the
+			// first one not; callback is passed only on the threaded path.
 			if( threaded )
 			{
 				masterManager.SendRequests( callback );

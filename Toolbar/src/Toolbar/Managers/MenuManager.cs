@@ -349,20 +349,20 @@ namespace Toolbar.Managers
             //add 'Add Bookmark Here' menu item if not an inbox folder
             if (isInbox == false)
             {
-                var handleToSeparator = new Separator();
-                MenuItem handleToItem = new MenuItem();
-                handleToItem.Style = (Style)toolbar.FindResource("MenuItemToolbarStyle");
-                handleToItem.Header = "Add Calbenia Here";
+                var addHereSeparator = new Separator();
+                MenuItem addHereItem = new MenuItem();
+                addHereItem.Style = (Style)toolbar.FindResource("MenuItemToolbarStyle");
+                addHereItem.Header = "Add Calbenia Here";
                 // The folder is stored in Tag so the click handler knows where to add the new
                 // bookmark.
-                handleToItem.Tag = parentFolder;
-                handleToItem.Click += handleToolStripMenuAddBookmarkHereClick;
-                parentItem.Items.Add(handleToSeparator);
-                parentItem.Items.Add(handleToItem);
+                addHereItem.Tag = parentFolder;
+                addHereItem.Click += handleToolStripMenuAddBookmarkHereClick;
+                parentItem.Items.Add(addHereSeparator);
+                parentItem.Items.Add(addHereItem);
                 if (isBookmarkMenu)
                 {
-                    calbeniasMenuSeparators.Add(handleToSeparator);
-                    calbeniasMenuItems.Add(handleToItem);
+                    calbeniasMenuSeparators.Add(addHereSeparator);
+                    calbeniasMenuItems.Add(addHereItem);
                 }//end if             
             }//end if
         }//kon buildItemsForFolder
@@ -512,7 +512,7 @@ namespace Toolbar.Managers
 
             // Int32.MaxValue means no child has been found yet. It is never used for Insert,
             // because Insert runs only when the lists hold items.
-            int lowestChildFolderPosition = Int32.MaxValue;
+            int firstChildPosition = Int32.MaxValue;
 
             List<MenuItem> childFolders = new List<MenuItem>();
             List<MenuItem> childBookmarks = new List<MenuItem>();
@@ -527,8 +527,8 @@ namespace Toolbar.Managers
                 if (!(item is BookmarkMenuItem) && !(item is FolderMenuItem))
                     continue;
 
-                if (lowestChildFolderPosition == Int32.MaxValue)
-                    lowestChildFolderPosition = i;
+                if (firstChildPosition == Int32.MaxValue)
+                    firstChildPosition = i;
 
                 if (item is BookmarkMenuItem)
                     childBookmarks.Add(item as MenuItem);
@@ -551,7 +551,7 @@ namespace Toolbar.Managers
             }//end foreach
 
             //insert them back in the sorted order
-            int newPosition = lowestChildFolderPosition;
+            int newPosition = firstChildPosition;
             foreach (MenuItem childFolder in childFolders)
             {
                 folderItem.Items.Insert(newPosition++, childFolder);
@@ -655,10 +655,10 @@ namespace Toolbar.Managers
         /// Handlers read their target from the sender's Tag. A sender that is not a MenuItem yields
         /// null.
         /// </summary>
-        private object GetTag(object obj)
+        private object GetTag(object sender)
         {
-            if (obj is MenuItem)
-                return (obj as MenuItem).Tag;
+            if (sender is MenuItem)
+                return (sender as MenuItem).Tag;
             else
                 return null;
         }//kon get Tag

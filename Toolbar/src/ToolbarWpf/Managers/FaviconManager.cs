@@ -47,9 +47,9 @@ namespace ToolbarWpf.Managers
                 // Items whose Tag is not a Bookmark keep their existing icon.
                 if (item.Tag is Bookmark)
                 {
-                    Bookmark tag = item.Tag as Bookmark;
+                    Bookmark bookmark = item.Tag as Bookmark;
 
-                    string rootUrl = this.GetRootUrl(tag.url);
+                    string rootUrl = this.GetRootUrl(bookmark.url);
 
                     // Only the first bookmark for a host creates the request image; later ones
                     // reuse the cached entry.

@@ -60,11 +60,11 @@ namespace ToolbarWpf.Managers
         private bool shiftDown;
 
         //calbenia hot keys
-        private bool loginKeyDown;
         /// <summary>
         /// No key case sets loginKeyDown, so the login branch in HandleKeyEvent can only run if
         /// this flag is set elsewhere in the class.
         /// </summary>
+        private bool loginKeyDown;
         private bool calbeniaCurrentKeyDown;
         private bool manageCalbeniasKeyDown;
         /// <summary>

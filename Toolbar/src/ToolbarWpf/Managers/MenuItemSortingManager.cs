@@ -53,8 +53,8 @@ namespace ToolbarWpf.Managers
         }
 
         /// <summary>
-        /// Sorts in place, using an unstable ordinal-insensitive culture comparison through
-        /// string.CompareTo.
+        /// Sorts in place with List.Sort, which is not stable, comparing names with the
+        /// culture-sensitive string.CompareTo.
         /// </summary>
         public void Sort(List<MenuItem> items){
             items.Sort(CompareMenuItems);

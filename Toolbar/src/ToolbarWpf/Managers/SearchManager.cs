@@ -72,9 +72,9 @@ namespace ToolbarWpf.Managers
             
             // Reads the session bookmark list as it is now; bookmarks added later appear only
             // after the next RefreshDatabase.
-            foreach (Bookmark b in SessionData.userBookmarks)
+            foreach (Bookmark bookmark in SessionData.userBookmarks)
 	        {
-                searchDatabase.AddEntry(new CalbeniaSearchDatabaseEntry(b));   
+                searchDatabase.AddEntry(new CalbeniaSearchDatabaseEntry(bookmark));   
 	        }
 
             //Buddies Search
@@ -84,9 +84,9 @@ namespace ToolbarWpf.Managers
                                                                       new BuddySearchResultBuilder(),
                                                                       buddySearchEvents);
 
-            foreach (Buddy f in SessionData.userBuddies)
+            foreach (Buddy buddy in SessionData.userBuddies)
 	        {
-                searchDatabase.AddEntry(new BuddySearchDatabaseEntry(f));   
+                searchDatabase.AddEntry(new BuddySearchDatabaseEntry(buddy));   
 	        }
 
             // An open search window is switched to the new database instead of keeping the old
@@ -130,8 +130,8 @@ namespace ToolbarWpf.Managers
         private void SendCalbenia(object sender, EventArgs e)
         {
             CalbeniaSearchResult selectedResult = sender as CalbeniaSearchResult;
-            SendDialog d = new SendDialog(selectedResult.Bookmark, masterManager);
-            d.ShowDialog(new WindowWrapper(new IntPtr(masterManager.WebBrowserManager.InternetExplorer.HWND)));
+            SendDialog dialog = new SendDialog(selectedResult.Bookmark, masterManager);
+            dialog.ShowDialog(new WindowWrapper(new IntPtr(masterManager.WebBrowserManager.InternetExplorer.HWND)));
         }
 
         private void EditBuddy(object sender, EventArgs e)
@@ -145,8 +145,8 @@ namespace ToolbarWpf.Managers
         private void EditCalbenia(object sender, EventArgs e)
         {
             CalbeniaSearchResult selectedResult = sender as CalbeniaSearchResult;
-            AddCalbeniaDialog d = new AddCalbeniaDialog(selectedResult.Bookmark, masterManager);
-            d.ShowDialog(new WindowWrapper(new IntPtr(masterManager.WebBrowserManager.InternetExplorer.HWND)));
+            AddCalbeniaDialog dialog = new AddCalbeniaDialog(selectedResult.Bookmark, masterManager);
+            dialog.ShowDialog(new WindowWrapper(new IntPtr(masterManager.WebBrowserManager.InternetExplorer.HWND)));
         }
     }
 }

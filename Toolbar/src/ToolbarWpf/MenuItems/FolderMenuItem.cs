@@ -81,10 +81,10 @@ namespace ToolbarWpf.MenuItems
             dict.Source = new Uri("/Toolbar;component/Styles/MenuItemStyles.xaml", System.UriKind.RelativeOrAbsolute);
             this.Style = (System.Windows.Style)dict["MenuItemToolbarStyle"];
 
-            string text = folder.GetTooltipText(userIsOwner);
-            if (text != "")
+            string tooltipText = folder.GetTooltipText(userIsOwner);
+            if (tooltipText != "")
             {
-                ToolTip = text;
+                ToolTip = tooltipText;
             }
 
             // A different owner name marks a folder shared with the user; among the user's own
